@@ -1,0 +1,22 @@
+using System;
+using System.Linq;
+
+namespace GalriTix.Eventos
+{
+    /// <summary>
+    /// timeout arrives as text and is not parsed here.
+    /// </summary>
+    public class ParkedCall : EventArgs
+    {
+        public string exten { get; set; }
+        public string channel { get; set; }
+        public string parkinglot { get; set; }
+        public string from { get; set; }
+        public string timeout { get; set; }
+        public string calleridnum { get; set; }
+        public string calleridname { get; set; }
+        public string connectedlinenum { get; set; }
+        public string connectedlinename { get; set; }
+        public string uniqueid { get; set; }
+    }
+}

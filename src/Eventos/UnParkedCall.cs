@@ -1,0 +1,21 @@
+using System;
+using System.Linq;
+
+namespace GalriTix.Eventos
+{
+    /// <summary>
+    /// A parked call taken back; exten identifies the parking position it left.
+    /// </summary>
+    public class UnParkedCall : EventArgs
+    {
+        public string exten { get; set; }
+        public string channel { get; set; }
+        public string parkinglot { get; set; }
+        public string from { get; set; }
+        public string calleridnum { get; set; }
+        public string calleridname { get; set; }
+        public string connectedlinenum { get; set; }
+        public string connectedlinename { get; set; }
+        public string uniqueid { get; set; }
+    }
+}
