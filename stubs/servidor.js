@@ -39,6 +39,18 @@ function agentesDe(acao)
         .map(fila => fila.get(acao.location));
 }
 
+// Sets the values on each agent that the action names and sends the event for each one.
+function mudaAgentes(socket, acao, valores, evento)
+{
+    const agentes = agentesDe(acao);
+    if (agentes.length === 0) return erro(socket, acao, 'Interface not found');
+    for (const agente of agentes)
+    {
+        Object.assign(agente, valores);
+        envia(socket, { event: evento, agente: agente });
+    }
+}
+
 const acoes = {
     QueueAdd(socket, acao)
     {
@@ -72,24 +84,12 @@ const acoes = {
 
     QueuePause(socket, acao)
     {
-        const agentes = agentesDe(acao);
-        if (agentes.length === 0) return erro(socket, acao, 'Interface not found');
-        for (const agente of agentes)
-        {
-            Object.assign(agente, { status: 10, pausa: 1, motivo: acao.reason });
-            envia(socket, { event: 'AgentePausa', agente: agente });
-        }
+        mudaAgentes(socket, acao, { status: 10, pausa: 1, motivo: acao.reason }, 'AgentePausa');
     },
 
     QueueUnpause(socket, acao)
     {
-        const agentes = agentesDe(acao);
-        if (agentes.length === 0) return erro(socket, acao, 'Interface not found');
-        for (const agente of agentes)
-        {
-            Object.assign(agente, { status: 1, pausa: 0 });
-            envia(socket, { event: 'AgenteStatus', agente: agente });
-        }
+        mudaAgentes(socket, acao, { status: 1, pausa: 0 }, 'AgenteStatus');
     },
 
     QueueStatus(socket, acao)
