@@ -31,11 +31,16 @@ function listaFilas(queue)
     return Array.isArray(queue) ? queue : [queue];
 }
 
-// Each queue that holds the member, or only the one named.
+// The queue that the action names, or every queue held when it names none.
+function nomesDe(acao)
+{
+    return acao.queue ? [acao.queue] : Array.from(filas.keys());
+}
+
+// The member in each of those queues that holds it.
 function agentesDe(acao)
 {
-    const nomes = acao.queue ? [acao.queue] : Array.from(filas.keys());
-    return nomes.map(nome => filas.get(nome)).filter(fila => fila && fila.has(acao.location))
+    return nomesDe(acao).map(nome => filas.get(nome)).filter(fila => fila && fila.has(acao.location))
         .map(fila => fila.get(acao.location));
 }
 
@@ -95,8 +100,7 @@ const acoes = {
     QueueStatus(socket, acao)
     {
         if (acao.queue && !filas.has(acao.queue)) return erro(socket, acao, 'No such queue');
-        const nomes = acao.queue ? [acao.queue] : Array.from(filas.keys());
-        const lista = nomes.map(nome => ({
+        const lista = nomesDe(acao).map(nome => ({
             nome: nome, agentes: Array.from(filas.get(nome).values()), ligacoes: [],
             aguardando: 0, atendidas: 0, abandonadas: 0, efetuadas: 0, tme: 0, tma: 0, tmab: 0,
             total_espera: 0, total_falando: 0, total_abandono: 0
