@@ -304,7 +304,7 @@ namespace GalriTix
                 {
                     // Anything thrown outside the per-type try blocks ends here, including a null
                     // event name.
-                    EventoDesconhecido(this, new EventoDesconhecido { Dados = ((string)data) });
+                    EventoDesconhecido(this, new EventoDesconhecido { Dados = data.ToString() });
                 }
 
             });

@@ -44,6 +44,10 @@ namespace GalriTix.Tests
                 Agente ana = cliente.Espera<AgenteAdicionado>().agente;
                 Assert.Equal(new[] { "Ana", "SIP/3001", "vendas" }, new[] { ana.nome, ana.ramal, ana.fila });
                 Assert.Equal(Agente.DISPONIVEL, ana.status);
+                Fila montada = new Fila { nome = ana.fila };
+                montada.AddAgente(ana);
+                montada.AddLigacao(new Ligacao { uniqueid = "1" });
+                Assert.Equal((ana, "1"), (Assert.Single(montada.agentes), Assert.Single(montada.ligacoes).uniqueid));
 
                 cliente.Online.enviaAcao(new QueueAddMultiple { queue = new List<string> { "vendas", "suporte" }, location = "SIP/3002", paused = true });
                 Agente[] bruno = { cliente.Espera<AgenteAdicionado>().agente, cliente.Espera<AgenteAdicionado>().agente };

@@ -20,12 +20,11 @@ namespace GalriTix.Objetos
         public int total_falando { get; set; }
         public int total_abandono { get; set; }
 
-        public List<Agente> agentes { get; set; }
-        public List<Ligacao> ligacoes { get; set; }
+        public List<Agente> agentes { get; set; } = new List<Agente>();
+        public List<Ligacao> ligacoes { get; set; } = new List<Ligacao>();
 
         /// <summary>
-        /// agentes is never created here; it is null unless the JSON carried the list or the caller
-        /// set it, and Add then throws.
+        /// agentes starts empty; a null list from the JSON or the caller makes Add throw.
         /// </summary>
         public void AddAgente(Agente agente)
         {
@@ -33,7 +32,7 @@ namespace GalriTix.Objetos
         }
 
         /// <summary>
-        /// Same rule as AddAgente: ligacoes must already be assigned, or this throws.
+        /// Same rule as AddAgente, for ligacoes.
         /// </summary>
         public void AddLigacao(Ligacao ligacao)
         {
