@@ -1,12 +1,9 @@
 using System;
-using System.Linq;
 
 namespace GalriTix
 {
     using Quobject.SocketIoClientDotNet.Client;
     using GalriTix.Acoes;
-    using System;
-    using GalriTix;
     using GalriTix.Eventos;
     using Newtonsoft.Json;
     using GalriTix.Objetos;
@@ -55,42 +52,42 @@ namespace GalriTix
 
             _socket = IO.Socket(uri);
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_CONNECT, () =>
+            _socket.On(Socket.EVENT_CONNECT, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.CONECTADO });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_CONNECT_ERROR, () =>
+            _socket.On(Socket.EVENT_CONNECT_ERROR, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.ERRO });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_CONNECT_TIMEOUT, () =>
+            _socket.On(Socket.EVENT_CONNECT_TIMEOUT, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.TIMEOUT });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_DISCONNECT, () =>
+            _socket.On(Socket.EVENT_DISCONNECT, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.DESCONECTADO });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_RECONNECT, () =>
+            _socket.On(Socket.EVENT_RECONNECT, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.RECONECTOU });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_RECONNECTING, () =>
+            _socket.On(Socket.EVENT_RECONNECTING, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.RECONECTANDO });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_RECONNECT_ERROR, () =>
+            _socket.On(Socket.EVENT_RECONNECT_ERROR, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.RECONECTANDO_ERRO });
             });
 
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_RECONNECT_FAILED, () =>
+            _socket.On(Socket.EVENT_RECONNECT_FAILED, () =>
             {
                 EventoConexao(this, new ConexaoEvento { Status = ConexaoEvento.RECONECTANDO_FALHA });
             });
@@ -99,7 +96,7 @@ namespace GalriTix
 
             // Messages run through two steps: first read the event name, then deserialize the same
             // text into the matching type.
-            _socket.On(Quobject.SocketIoClientDotNet.Client.Socket.EVENT_MESSAGE, (data) =>
+            _socket.On(Socket.EVENT_MESSAGE, (data) =>
             {
                 try
                 {
@@ -109,8 +106,8 @@ namespace GalriTix
                     if (!data.ToString().Contains("event")) return;
                     // A direct cast, so data that is not a string throws and is reported as
                     // EventoDesconhecido.
-                    Evento evt = JsonConvert.DeserializeObject<Evento>(((string)data));
-                    Debug(this, ((string)data));
+                    Evento evt = JsonConvert.DeserializeObject<Evento>((string)data);
+                    Debug(this, (string)data);
                     // If the JSON has no Event field, evt.Event is null, this throws, and the
                     // outer catch reports EventoDesconhecido.
                     if (evt.Event.Equals("FilasStatus"))
@@ -119,7 +116,7 @@ namespace GalriTix
                         {
                             // Errors here go to ErroConversao, and so do exceptions thrown by
                             // subscriber handlers, because the raise is inside the same try.
-                            FilasStatus em = JsonConvert.DeserializeObject<FilasStatus>(((string)data));
+                            FilasStatus em = JsonConvert.DeserializeObject<FilasStatus>((string)data);
                             EventoFilasStatus(this, em);
                         }
                         catch (Exception e)
@@ -133,7 +130,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            AgentePausa em = JsonConvert.DeserializeObject<AgentePausa>(((string)data));
+                            AgentePausa em = JsonConvert.DeserializeObject<AgentePausa>((string)data);
                             EventoAgentePausa(this, em);
                         }
                         catch (Exception e)
@@ -146,7 +143,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            AgenteStatus em = JsonConvert.DeserializeObject<AgenteStatus>(((string)data));
+                            AgenteStatus em = JsonConvert.DeserializeObject<AgenteStatus>((string)data);
                             EventoAgenteStatus(this, em);
                         }
                         catch (Exception e)
@@ -159,7 +156,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            AgenteAdicionado em = JsonConvert.DeserializeObject<AgenteAdicionado>(((string)data));
+                            AgenteAdicionado em = JsonConvert.DeserializeObject<AgenteAdicionado>((string)data);
                             EventoAgenteAdicionado(this, em);
                         }
                         catch (Exception e)
@@ -172,7 +169,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            AgenteRemovido em = JsonConvert.DeserializeObject<AgenteRemovido>(((string)data));
+                            AgenteRemovido em = JsonConvert.DeserializeObject<AgenteRemovido>((string)data);
                             EventoAgenteRemovido(this, em);
                         }
                         catch (Exception e)
@@ -185,7 +182,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            CoreShowChannel em = JsonConvert.DeserializeObject<CoreShowChannel>(((string)data));
+                            CoreShowChannel em = JsonConvert.DeserializeObject<CoreShowChannel>((string)data);
                             EventoCoreShowChannel(this, em);
                         }
                         catch (Exception e)
@@ -198,7 +195,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            ParkedCall em = JsonConvert.DeserializeObject<ParkedCall>(((string)data));
+                            ParkedCall em = JsonConvert.DeserializeObject<ParkedCall>((string)data);
                             EventoParkedCall(this, em);
                         }
                         catch (Exception e)
@@ -211,7 +208,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            UnParkedCall em = JsonConvert.DeserializeObject<UnParkedCall>(((string)data));
+                            UnParkedCall em = JsonConvert.DeserializeObject<UnParkedCall>((string)data);
                             EventoUnParkedCall(this, em);
                         }
                         catch (Exception e)
@@ -224,7 +221,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            ParkedCallGiveUp em = JsonConvert.DeserializeObject<ParkedCallGiveUp>(((string)data));
+                            ParkedCallGiveUp em = JsonConvert.DeserializeObject<ParkedCallGiveUp>((string)data);
                             EventoParkedCallGiveUp(this, em);
                         }
                         catch (Exception e)
@@ -237,7 +234,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            Newchannel em = JsonConvert.DeserializeObject<Newchannel>(((string)data));
+                            Newchannel em = JsonConvert.DeserializeObject<Newchannel>((string)data);
                             EventoNewchannel(this, em);
                         }
                         catch (Exception e)
@@ -250,7 +247,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            Newstate em = JsonConvert.DeserializeObject<Newstate>(((string)data));
+                            Newstate em = JsonConvert.DeserializeObject<Newstate>((string)data);
                             EventoNewstate(this, em);
                         }
                         catch (Exception e)
@@ -268,7 +265,7 @@ namespace GalriTix
 
                             // actionid matches the value Disca returned, so a reply can be paired
                             // with its request.
-                            DiscaResposta em = JsonConvert.DeserializeObject<DiscaResposta>(((string)data));
+                            DiscaResposta em = JsonConvert.DeserializeObject<DiscaResposta>((string)data);
                             EventoDiscaResposta(this, em);
                         }
                         catch (Exception e)
@@ -281,7 +278,7 @@ namespace GalriTix
                     {
                         try
                         {
-                            Hangup em = JsonConvert.DeserializeObject<Hangup>(((string)data));
+                            Hangup em = JsonConvert.DeserializeObject<Hangup>((string)data);
                             EventoHangup(this, em);
                         }
                         catch (Exception e)
@@ -296,7 +293,7 @@ namespace GalriTix
                     else
                     {
                         // Valid messages whose name has no branch here; the raw text is passed on.
-                        NaoTratadoEvento(this, new EventoNaoTratado { Dados = ((string)data) });
+                        NaoTratadoEvento(this, new EventoNaoTratado { Dados = (string)data });
                     }
 
                 }
@@ -333,7 +330,7 @@ namespace GalriTix
         }
 
 
-        public String Disca(GalriTix.Acoes.Disca ob)
+        public String Disca(Disca ob)
         {
             // A caller-supplied actionid is kept; otherwise a new GUID is assigned so the
             // OriginateResponse can be matched.
@@ -343,7 +340,7 @@ namespace GalriTix
             return ob.actionid;
         }
 
-        public void Desliga(GalriTix.Acoes.Desliga ob)
+        public void Desliga(Desliga ob)
         {
 
             String txt = JsonConvert.SerializeObject(ob);
