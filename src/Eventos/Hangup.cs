@@ -23,17 +23,17 @@ namespace GalriTix.Eventos
         {
             if (channel.Contains('-'))
             {
-                string[] badRamal = channel.Split('-');
-                if (badRamal[0].Contains('/'))
+                string[] partes = channel.Split('-');
+                if (partes[0].Contains('/'))
                 {
 
                     // Only the second slash segment is kept, so "Local/2001@ctx/n-1" gives
                     // "2001@ctx".
-                    return badRamal[0].Split('/')[1];
+                    return partes[0].Split('/')[1];
                 }
                 else
                 {
-                    return badRamal[0];
+                    return partes[0];
                 }
 
 
@@ -53,15 +53,8 @@ namespace GalriTix.Eventos
         {
             if (channel.Contains('-'))
             {
-                string[] badRamal = channel.Split('-');
-
-                {
-
-                    return badRamal[0];
-                }
-
-
-
+                string[] partes = channel.Split('-');
+                return partes[0];
             }
             else
             {

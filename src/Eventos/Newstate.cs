@@ -24,15 +24,15 @@ namespace GalriTix.Eventos
         {
             if (channel.Contains('-'))
             {
-                string[] badRamal = channel.Split('-');
-                if (badRamal[0].Contains('/'))
+                string[] partes = channel.Split('-');
+                if (partes[0].Contains('/'))
                 {
 
-                    return badRamal[0].Split('/')[1];
+                    return partes[0].Split('/')[1];
                 }
                 else
                 {
-                    return badRamal[0];
+                    return partes[0];
                 }
 
 
@@ -51,15 +51,8 @@ namespace GalriTix.Eventos
         {
             if (channel.Contains('-'))
             {
-                string[] badRamal = channel.Split('-');
-
-                {
-
-                    return badRamal[0];
-                }
-
-
-
+                string[] partes = channel.Split('-');
+                return partes[0];
             }
             else
             {
